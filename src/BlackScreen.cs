@@ -29,14 +29,36 @@ public class BlackScreen : MonoBehaviour {
 
 
 	public virtual void Start () {
+		sprite = GameObject.CreatePrimitive(PrimitiveType.Plane);
+		sprite.collider.enabled = false;
+		sprite.renderer.material.shader = Shader.Find("Particles/Alpha Blended");
+		sprite.renderer.enabled = false;
     }
 	
 	public virtual void activate()
 	{
+		// static first, then the frames
+		visible = true;
+		staticd = true;
+		texOn = 0;
+		frameTimer = staticLength;
+		sprite.renderer.enabled = true;
 	}
 
 	public virtual void LateUpdate()
     {
+		if (!visible) return;
+		frameTimer -= Time.deltaTime;
+		if (staticd && frameTimer <= 0) {
+			staticd = false;
+			frameTimer = frameLength;
+		} else if (!staticd && frameTimer <= 0) {
+			frameTimer = frameLength;
+			if (texOn < textures.Length - 1) texOn++;
+		}
+		if (staticd) sprite.renderer.material.mainTexture = staticTex[(int)((staticLength - frameTimer) / frameLength) % staticTex.Length];
+		else sprite.renderer.material.mainTexture = textures[texOn];
+		setSpriteTransform();
     }
     
     private void calculateScale()

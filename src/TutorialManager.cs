@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class TutorialManager : MonoBehaviour {
+public partial class TutorialManager : MonoBehaviour {
 
     public String defaultString = "Default String";
     public String welcomeString = @"Welcome to The Final Lap!!!";
@@ -15,11 +15,6 @@ public class TutorialManager : MonoBehaviour {
 
     [HideInInspector]
     public TutState CurrentState = TutState.GET_CONTROLS;
-
-    void Start() {
-        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse_ui);
-        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse);
-    }
 
     void OnGUI() {
         if (CurrentState == TutState.COMPLETE) return;

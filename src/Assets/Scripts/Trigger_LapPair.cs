@@ -255,7 +255,7 @@ public class Trigger_ToPortal_Component : MonoBehaviour
 			(((GetComponent(typeof(Move_Ship_Fly_Component))) as Move_Ship_Fly_Component)).velocity = 0;
 			if(useSpawnDirection==true) {
 				Vector3 temp_up = ((((GetComponent(typeof(Move_Ship_Fly_Component))) as Move_Ship_Fly_Component)).transform.up);	//lookrotation() needs a vector3 up argument
-				((((GetComponent(typeof(Move_Ship_Fly_Component))) as Move_Ship_Fly_Component)).transform.rotation = Quaternion.LookRotation(spawn_direction, temp_up));
+				(((GetComponent(typeof(Move_Ship_Fly_Component))) as Move_Ship_Fly_Component)).transform.rotation = Quaternion.LookRotation(spawn_direction, temp_up);
 			}
 		}
 	}

@@ -11,4 +11,11 @@ public partial class Camera_Manager : MonoBehaviour
 		//turn on fly cam to start
 		SelectCamera (0);
 	}
+
+	// 0: the hover camera, 1: the fly camera
+	public virtual void SelectCamera (int id)
+	{
+		hover_cam.camera.enabled = (id == 0);
+		fly_cam.camera.enabled = (id == 1);
+	}
 }

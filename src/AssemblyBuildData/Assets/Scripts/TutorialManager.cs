@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 [System.Serializable]
-public class TutorialManager : MonoBehaviour
+public partial class TutorialManager : MonoBehaviour
 {
 	public List<string> text_array = new List<string>();
 	public float messageDisplayTime = 6;
@@ -48,6 +48,8 @@ public class TutorialManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse_ui);
+        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse);
 		if (doUse == true) {
 			init_textArray ();
 			Debug.Log ("txt_tut array len: " + text_array.Count);

@@ -24,6 +24,7 @@ public class ShipControls : MonoBehaviour {
 	public int speed_UI_scale=60;
 	public int boostTunnel_Island_1_semaphore = 0;
 	public Transform guiBG;
+	public GUITexture guiTexturetoUse, guiTexturetoUse_ui;
 
 	public virtual void Awake () {
 		do_init_components ();
@@ -163,6 +164,10 @@ public class ShipControls : MonoBehaviour {
 		if (move_mode == emove_mode.HOVER)
 						hoverComponent.energy_amount+=val;
 		flyComponent.energy_amount+=val;
+	}
+
+	public virtual void kill_gui_bg(){
+		guiBG.renderer.enabled = false;
 	}
 
 	public virtual void playSound_Pickup(){

@@ -1,5 +1,5 @@
 [System.Serializable]
-public class d : UnityEngine.MonoBehaviour
+public class BezierCurve : UnityEngine.MonoBehaviour
 {
 	private UnityEngine.Vector3 p0;
 	private UnityEngine.Vector3 p1;

@@ -1,0 +1,8 @@
+// one finished lap
+public class Lap {
+	public float laptime;
+
+	public Lap(float time) {
+		laptime = time;
+	}
+}
