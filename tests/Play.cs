@@ -18,8 +18,12 @@ static class Play
 		return output.ToString();
 	}
 
-	// a race scene past its countdown
-	public static string Race(params string[] lines) { return Run("scene race", "frames 200") + Run(lines); }
+	// a race scene past its countdown, the ship selected as at a fresh start
+	public static string Race(params string[] lines)
+	{
+		ShipSelectButton.shipSelected = RacerCategory.MONKEY;
+		return Run("scene race", "frames 200") + Run(lines);
+	}
 
 	public static T Get<T>(string obj, string path) { return (T)Host.Get(GameObject.Find(obj), path); }
 }
