@@ -81,7 +81,7 @@ namespace UnityEngine
 		static List<Component> AllComponents()
 		{
 			List<Component> all = new List<Component>();
-			foreach (GameObject go in objects.ToArray()) if (go.activeSelf) all.AddRange(go.components);
+			foreach (GameObject go in objects.ToArray()) all.AddRange(go.components);
 			return all;
 		}
 
@@ -156,7 +156,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in objects) if (go.name == name && go.activeSelf) return go;
+			foreach (GameObject go in objects) if (go.name == name) return go;
 			return null;
 		}
 
@@ -208,7 +208,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer, activeSelf = src.activeSelf };
+			GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
 			map[src] = g;
 			map[src.transform] = g.transform;
 			g.transform.localScale = src.transform.localScale;
@@ -283,7 +283,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mousePressed; }
 
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
@@ -310,13 +309,11 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		internal static void Reset() { rng = new System.Random(0); }
 		public static float value { get { return (float)rng.NextDouble(); } }
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		// editor-only drawing does nothing here
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -352,7 +349,7 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.objects)
 			{
 				Collider c = go.collider;
-				if (!c || !c.enabled || !go.activeSelf) continue;
+				if (!c || !c.enabled) continue;
 				Transform t = go.transform;
 				Quaternion inv = Quaternion.Inverse(t.rotation);
 				Vector3 o = inv * (origin - t.position), d = inv * dir;

@@ -30,7 +30,6 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = Engine.Clone(go, position, rotation);
 			return map[original];
 		}
-		public static Object Instantiate(Object original) { GameObject go = original as GameObject ?? ((Component)original).gameObject; return Instantiate(original, go.transform.position, go.transform.rotation); }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
@@ -41,7 +40,6 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public int layer;
-		public bool activeSelf = true;
 		internal bool isPrefab;
 		internal List<Component> components = new List<Component>();
 		public Transform transform { get { return (Transform)components[0]; } }
@@ -75,7 +73,6 @@ namespace UnityEngine
 			foreach (Transform child in transform.children) all.AddRange(child.gameObject.GetComponentsInChildren(t));
 			return all.ToArray();
 		}
-		public void SetActive(bool value) { activeSelf = value; }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -147,7 +144,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		public Vector3 position
@@ -160,8 +156,8 @@ namespace UnityEngine
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
@@ -243,7 +239,7 @@ namespace UnityEngine
 				foreach (GameObject go in Engine.objects)
 				{
 					Camera c = go.GetComponent<Camera>();
-					if (c && c.enabled && go.activeSelf && go.tag == "MainCamera") return c;
+					if (c && c.enabled && go.tag == "MainCamera") return c;
 				}
 				return null;
 			}
@@ -278,10 +274,10 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class ParticleEmitter : Component { public bool emit = true; }
+	public class ParticleEmitter : Component { }
 	public class ParticleSystem : Component { }
 	public class TextMesh : Component { public string text = ""; }
-	public class GUITexture : Behaviour { public Texture texture; }
+	public class GUITexture : Behaviour { }
 
 	// moves its object straight toward destination at its speed while enabled
 	public class NavMeshAgent : Behaviour
