@@ -48,8 +48,8 @@ public partial class TutorialManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse_ui);
-        Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse);
+		Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse_ui);
+		Destroy(gameObject.GetComponent<ShipControls>().guiTexturetoUse);
 		if (doUse == true) {
 			init_textArray ();
 			Debug.Log ("txt_tut array len: " + text_array.Count);
