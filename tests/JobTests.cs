@@ -334,6 +334,11 @@ public class JobTests
 		GraphicsLevel before = MainMenu.graphics;
 		Play.Run("key JoystickButton0 down", "frames 1", "key JoystickButton0 up", "frames 1");
 		Assert.NotEqual(before, MainMenu.graphics);
+		bool low = MainMenu.graphics == GraphicsLevel.LOW;
+		Assert.Equal(low ? "texture2" : "texture", Play.Get<Texture>("GRAPHICS", "MainMenu.sprite.renderer.material.mainTexture").name);
+		Play.Run("scene race");
+		Assert.Equal(low ? 2000f : 10000f, Play.Get<float>("hover_camera", "Camera.farClipPlane"));
+		Play.Run("scene menu");
 		Assert.Contains("level: loading scene_menu_space", Play.Run("mouse 640 576 down", "frames 1", "mouse 640 576 up"));
 		Assert.Equal(0, MainMenuButton());
 		Assert.Contains("application: quit", Play.Run("mouse 640 144 down", "frames 1", "mouse 640 144 up"));
