@@ -387,8 +387,6 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public Collision(Collider collider, Vector3 point, Vector3 normal) { this.collider = collider; contacts = new[] { new ContactPoint { point = point, normal = normal.normalized } }; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class GUIStyle

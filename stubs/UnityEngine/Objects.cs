@@ -186,7 +186,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object { public Texture() { } public Texture(string name) { this.name = name; } }
+	public class Texture : Object { public Texture(string name) { this.name = name; } }
 	public class Font : Object { }
 	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
