@@ -44,7 +44,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform { get { return (Transform)components[0]; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -177,7 +176,6 @@ namespace UnityEngine
 		}
 
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 point, Vector3 worldUp)
 		{
 			Vector3 d = point - position;
