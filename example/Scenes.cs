@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Scenes
 {
-	public static readonly string[] Names = { "race", "tutorial", "rails", "menu", "select" };
+	public static readonly string[] Names = { "race", "space", "tutorial", "rails", "menu", "select" };
 
 	public static void Build(string name)
 	{
@@ -16,7 +16,7 @@ public static class Scenes
 		// the rail points file lies beside the build, as under Unity's project root
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 		Application.loadedLevelName = name;
-		if (name == "race" || name == "tutorial") Race(name == "tutorial");
+		if (name == "race" || name == "space" || name == "tutorial") Race(name == "tutorial", name != "space");
 		else if (name == "rails") Rails();
 		else if (name == "menu") Menu();
 		else Select();
@@ -81,7 +81,7 @@ public static class Scenes
 
 	static GameObject Prefab(GameObject go) { Engine.MakePrefab(go); return go; }
 
-	static void Race(bool tutorial)
+	static void Race(bool tutorial, bool usesLapPair)
 	{
 		GameObject player = Solid("Player", "Player", new Vector3(0, 8.5f, -450), Vector3.one);
 		Transform p = player.transform;
@@ -142,6 +142,7 @@ public static class Scenes
 		fly.duration_hitCooldown = 0.5f;
 		fly.BarMaxNormal = 0.7f;
 		fly.BarMaxBoost = 1;
+		fly.BarMax = 0.7f;
 		Trigger_ToPortal_Component toPortal = player.AddComponent<Trigger_ToPortal_Component>();
 		toPortal.marker_ToPortal = Obj("portal_marker", "Untagged", new Vector3(0, 300, 0)).transform;
 		toPortal.player = p;
@@ -159,7 +160,7 @@ public static class Scenes
 		cams.hover_cam = hover_cam;
 		cams.fly_cam = fly_cam;
 		LapManager laps = player.AddComponent<LapManager>();
-		laps.usesLapPair = true;
+		laps.usesLapPair = usesLapPair;
 		player.AddComponent<Trigger_LapPair>().lapman = laps;
 		player.AddComponent<ScoreManager>();
 		MessagePlayer messages = player.AddComponent<MessagePlayer>();
@@ -222,7 +223,9 @@ public static class Scenes
 			if (kind == "energy_pickup") pickup.AddComponent<Trigger_Pickup_Energy>().emitter = emitter;
 			else pickup.AddComponent<Trigger_Pickup_Point>().emitter = emitter;
 		}
-		Solid("box", "Untagged", new Vector3(-30, 5, -100), Vector3.one * 2).AddComponent<ObjectHealthManager>();
+		GameObject energyUnit = Prefab(Solid("energy_unit", "Untagged", Vector3.zero, Vector3.one * 2));
+		energyUnit.AddComponent<Trigger_Pickup_Energy>().emitter = energyUnit.AddComponent<ParticleEmitter>();
+		Solid("box", "Untagged", new Vector3(-30, 5, -100), Vector3.one * 2).AddComponent<ObjectHealthManager>().energyPrefab = energyUnit;
 		Solid("obstruction_stopper", "obstruction_stopper", new Vector3(-40, 5, 0), new Vector3(4, 10, 4));
 		string[] triggers = { "trigger_lapPair_A", "trigger_lapPair_B", "trigger_ToPortal", "trigger_ToTrack", "trigger_boostWarpStart", "trigger_boostWarp", "trigger_boostWarpEnd", "trigger_InstaKill" };
 		for (int i = 0; i < triggers.Length; i++)
@@ -237,18 +240,25 @@ public static class Scenes
 		for (int i = 0; i < waypoints.Length; i++) waypoints[i] = Solid("waypoint_" + i, "Untagged", new Vector3(20, 8.5f, -300 + i * 200), Vector3.one * 4, false).transform;
 		Seek seek = ai.AddComponent<Seek>();
 		seek.targets = waypoints;
-		seek.timeToStart = 4;
+		seek.timeToStart = 6.2f;
 		ai.AddComponent<LapHandler>().lapTargets = waypoints;
 		AI_ToPortal aiPortal = ai.AddComponent<AI_ToPortal>();
 		aiPortal.startPoint = Solid("ai_portal_start", "Untagged", new Vector3(20, 8.5f, -200), Vector3.one * 4, false).transform;
-		aiPortal.endPoint = Solid("ai_portal_end", "Untagged", new Vector3(20, 8.5f, 200), Vector3.one * 4, false).transform;
-		GameObject group = Obj("override_group", "Untagged", new Vector3(40, 8.5f, 0));
-		for (int i = 0; i < 5; i++) Solid("override_" + i, "Untagged", new Vector3(40 + (i % 2) * 10, 8.5f, i * 20), Vector3.one * 4, false).transform.parent = group.transform;
+		aiPortal.endPoint = Solid("ai_portal_end", "Untagged", new Vector3(20, 8.5f, -120), Vector3.one * 4, false).transform;
+		GameObject group = Obj("override_group", "Untagged", new Vector3(20, 8.5f, 0));
+		for (int i = 0; i < 5; i++) Solid("override_" + i, "Untagged", new Vector3(20 + (i % 2) * 10, 8.5f, i * 20), Vector3.one * 4, false).transform.parent = group.transform;
 		Manual_Override over = ai.AddComponent<Manual_Override>();
 		over.overrideTargetGroups = new[] { group.transform };
 		over.overrideStarts = new[] { GameObject.Find("override_0").transform };
 		over.overrideEnds = new[] { GameObject.Find("override_4").transform };
 		ai.AddComponent<BezierCurve>();
+		// the racers' textures by the selected ship: the player's model, then the AI
+		GameObject[] racers = { model, ai };
+		for (int i = 0; i < racers.Length; i++)
+		{
+			racers[i].renderer.material.mainTexture = new Texture("monkey");
+			Add<ChangeTexture>(racers[i]).playerNumber = i;
+		}
 
 		Add<BlackScreen>(Obj("BlackScreen", "Untagged", Vector3.zero));
 
@@ -315,8 +325,6 @@ public static class Scenes
 			racerButtons[i].character = racers[i];
 			racerButtons[i].stage = StageCategory.NONE;
 			racerButtons[i].setBounds = new Vector2(2, 2);
-			ChangeTexture change = Add<ChangeTexture>(racer);
-			change.playerNumber = i;
 		}
 		StageCategory[] stages = { StageCategory.ISLAND, StageCategory.SPACE, StageCategory.TUTORIAL };
 		ShipSelectButton[] stageButtons = new ShipSelectButton[stages.Length];
@@ -328,7 +336,7 @@ public static class Scenes
 			stageButtons[i].setBounds = new Vector2(3, 1);
 			stageButtons[i].available = false;
 		}
-		Enabler enabler = Obj("Enabler", "Untagged", Vector3.zero).AddComponent<Enabler>();
+		Enabler enabler = cam.gameObject.AddComponent<Enabler>();
 		enabler.toEnable = stageButtons;
 		enabler.toDisable = racerButtons;
 		enabler.playAnimation = "camera_to_stages";

@@ -56,7 +56,7 @@ public class BlackScreen : MonoBehaviour {
 			frameTimer = frameLength;
 			if (texOn < textures.Length - 1) texOn++;
 		}
-		if (staticd) sprite.renderer.material.mainTexture = staticTex[(int)((staticLength - frameTimer) / frameLength) % staticTex.Length];
+		if (staticd) sprite.renderer.material.mainTexture = staticTex[(int)((staticLength - frameTimer) / staticLength * staticTex.Length) % staticTex.Length];
 		else sprite.renderer.material.mainTexture = textures[texOn];
 		setSpriteTransform();
     }

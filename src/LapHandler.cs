@@ -37,7 +37,7 @@ public class LapHandler : MonoBehaviour {
 					}
 					
 					// Lap done?
-					if (i == lapTargets.Length - 1) {
+					if (i == lapTargets.Length - 1 && (bool)targetsHit[i]) {
 							ResetTargets();
 
 							++lapCount;

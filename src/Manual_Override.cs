@@ -53,6 +53,7 @@ public class Manual_Override : MonoBehaviour {
 							// This was the start of a boost sequence
 							{
 									cur_segment = 0;
+									curve_time = 0;
 									cur_segment_group = i;      // Change track group to override
 									((NavMeshAgent)GetComponent(typeof (NavMeshAgent))).enabled = false;
 									print ("navmesh off");

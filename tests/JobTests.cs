@@ -51,6 +51,10 @@ public class JobTests
 		Assert.Contains("clip_boostEnd plays", output);
 		Assert.Contains("adding boost time: 1.3", output);
 		Assert.Equal(EffectState.NORMAL, Play.Get<EffectState>("Player", "EffectComponent.estate"));
+		Play.Run("axis Fire2 1", "frames 30", "send Player setEnergy_none", "frames 1");
+		Assert.Equal(0f, Play.Get<float>("Player", "Move_Ship_Hover_Component.boostValue"));
+		Play.Run("frames 30");
+		Assert.Equal(2f, Play.Get<float>("Player", "Move_Ship_Hover_Component.velocity"), 2);
 	}
 
 	[Fact]
@@ -76,11 +80,17 @@ public class JobTests
 		Play.Run("enter Player energy_pickup", "frames 15", "axis Fire1 1", "frames 1", "axis Fire1 0");
 		Assert.Equal(90f, Play.Get<float>("Player", "Move_Ship_Hover_Component.energy_amount"));
 		Play.Run("collide box blast(Clone) 0 0 -1");
-		Assert.Null(GameObject.Find("box"));
+		Assert.False(Play.Get<bool>("box", "Renderer.enabled"));
 		Assert.Equal(1, Play.Get<int>("Player", "ScoreManager.numBoxesDestroyed_lap"));
+		Assert.Equal(GameObject.Find("box").transform.position, Play.Get<Vector3>("energy_unit(Clone)", "Transform.position"));
+		Play.Run("send Player setEnergy_none", "enter Player energy_unit(Clone)");
+		Assert.Equal(100f, Play.Get<float>("Player", "Move_Ship_Hover_Component.energy_amount"));
 		Play.Run("frames 130");
 		Assert.Null(GameObject.Find("laser(Clone)"));
 		Assert.Null(GameObject.Find("blast(Clone)"));
+		Play.Run("frames 480");
+		Assert.True(Play.Get<bool>("box", "Renderer.enabled"));
+		Assert.Equal(10, Play.Get<int>("box", "ObjectHealthManager.health"));
 	}
 
 	[Fact]
@@ -135,6 +145,7 @@ public class JobTests
 		Play.Run("axis Accelerate 1", "axis Vertical 1", "frames 10");
 		Vector3 flown = Play.Get<Vector3>("Player", "Transform.position");
 		Assert.True(flown.x < -100 && flown.y > 300);
+		Assert.True(Play.Get<float>("bar_velocity", "AddBar.level") < 1);
 		Play.Run("axis Vertical 0", "axis Horizontal 1", "key P down", "frames 10");
 		Assert.True(Play.Get<float>("Player", "Move_Ship_Fly_Component.roll_timeElapsed") > 0);
 		Play.Run("key P up", "axis Horizontal 0", "enter Player trigger_ToTrack");
@@ -229,8 +240,8 @@ public class JobTests
 	[Fact]
 	public void Black_screen_shows_static_then_its_frames_before_the_camera()
 	{
-		Play.Race("send BlackScreen activate", "frames 2");
-		Assert.Equal("staticTex_0", Play.Get<Texture>("BlackScreen", "BlackScreen.sprite.renderer.material.mainTexture").name);
+		Play.Race("send BlackScreen activate", "frames 5");
+		Assert.Equal("staticTex_4", Play.Get<Texture>("BlackScreen", "BlackScreen.sprite.renderer.material.mainTexture").name);
 		Vector3 sprite = Play.Get<Vector3>("BlackScreen", "BlackScreen.sprite.transform.position");
 		Assert.True(Vector3.Distance(sprite, Camera.main.transform.position) < 1);
 		Play.Run("frames 20");
@@ -240,7 +251,8 @@ public class JobTests
 	[Fact]
 	public void Ai_seeks_its_waypoints_and_finishes_after_three_laps()
 	{
-		string output = Play.Run("scene race", "frames 90");
+		Assert.DoesNotContain("Go!", Play.Run("scene race", "frames 185"));
+		string output = Play.Run("frames 15");
 		Assert.Contains("Go!", output);
 		Assert.True(Play.Get<Vector3>("AI_racer", "Transform.position").z > -450);
 		Play.Run("enter AI_racer waypoint_0", "frames 1");
@@ -254,7 +266,7 @@ public class JobTests
 	public void Ai_portal_moves_the_racer_to_its_end_point()
 	{
 		Assert.Contains("Hit Teleport", Play.Run("scene race", "enter AI_racer ai_portal_start"));
-		Assert.Equal(new Vector3(20, 8.5f, 200), Play.Get<Vector3>("AI_racer", "Transform.position"));
+		Assert.Equal(new Vector3(20, 8.5f, -120), Play.Get<Vector3>("AI_racer", "Transform.position"));
 		Assert.True(Play.Get<bool>("AI_racer", "NavMeshAgent.enabled"));
 	}
 
@@ -264,9 +276,9 @@ public class JobTests
 		Play.Run("scene race", "enter AI_racer override_0", "frames 5");
 		Assert.False(Play.Get<bool>("AI_racer", "NavMeshAgent.enabled"));
 		Vector3 onCurve = Play.Get<Vector3>("AI_racer", "Transform.position");
-		Assert.True(onCurve.x > 40 && onCurve.z > 0 && onCurve.z < 40);
+		Assert.True(onCurve.x > 20 && onCurve.z > 0 && onCurve.z < 40);
 		Play.Run("frames 40");
-		Assert.Equal(new Vector3(40, 8.5f, 80), Play.Get<Vector3>("AI_racer", "Transform.position"));
+		Assert.Equal(new Vector3(20, 8.5f, 80), Play.Get<Vector3>("AI_racer", "Transform.position"));
 		Assert.Contains("navmesh on", Play.Run("enter AI_racer override_4"));
 		Assert.True(Play.Get<bool>("AI_racer", "NavMeshAgent.enabled"));
 	}
@@ -287,7 +299,7 @@ public class JobTests
 			new[] { "frames 300", "enter Player trigger_tutS7" },
 			new[] { "frames 400", "axis Fire1 1", "frames 1", "axis Fire1 0" },
 			new[] { "frames 30", "collide laser(Clone) box 0 0 1", "collide laser(Clone) box 0 0 1", "collide laser(Clone) box 0 0 1", "collide laser(Clone) box 0 0 1", "collide laser(Clone) box 0 0 1", "frames 700" },
-			new[] { "frames 400", "enter Player energy_pickup" },
+			new[] { "frames 400", "enter Player energy_unit(Clone)" },
 			new[] { "frames 700", "axis Fire2 1", "frames 210", "axis Fire2 0" },
 			new[] { "frames 400", "axis Shield 1", "frames 1", "axis Shield 0" },
 			new[] { "frames 400", "axis Fire1 1", "frames 1", "axis Fire1 0" },
@@ -351,14 +363,15 @@ public class JobTests
 	{
 		Play.Run("scene select", "frames 1", "axis Horizontal 1", "frames 1", "axis Horizontal 0", "frames 3");
 		Assert.Equal(RacerCategory.DOG, ShipSelectButton.shipSelected);
-		Assert.Equal("differentTextures_0", Play.Get<Texture>("MONKEY", "Renderer.material.mainTexture").name);
 		Play.Run("mouse 453 266", "frames 4");
 		Assert.Equal(RacerCategory.CAT, ShipSelectButton.shipSelected);
 		Assert.Contains("animation: Main Camera plays camera_to_stages", Play.Run("key JoystickButton0 down", "frames 1", "key JoystickButton0 up", "frames 1"));
-		Play.Run("send Enabler finishThatEnablin", "axis Horizontal -1", "frames 1", "axis Horizontal 0", "frames 2");
+		Play.Run("send \"Main Camera\" finishThatEnablin", "axis Horizontal -1", "frames 1", "axis Horizontal 0", "frames 2");
 		Assert.Equal(StageCategory.TUTORIAL, ShipSelectButton.stageSelected);
 		Assert.Contains("level: loading alpha_tutorial", Play.Run("key JoystickButton0 down", "frames 1", "key JoystickButton0 up"));
 		Assert.Contains("level: loading menu", Play.Run("key JoystickButton1 down", "frames 1", "key JoystickButton1 up"));
 		Assert.Contains("texture catNormal_0", Play.Run("scene race", "frames 1", "show"));
+		Assert.Equal("differentTextures_1", Play.Get<Texture>("model", "Renderer.material.mainTexture").name);
+		Assert.Equal("differentTextures_2", Play.Get<Texture>("AI_racer", "Renderer.material.mainTexture").name);
 	}
 }

@@ -22,8 +22,7 @@ public class RuleTests
 	{
 		Play.Race("enter Player trigger_ToTrack", "frames 2");
 		Assert.Equal(0, Laps());
-		GameObject.Find("Player").GetComponent<LapManager>().usesLapPair = false;
-		Play.Run("enter Player trigger_ToTrack", "frames 2");
+		Play.Run("scene space", "frames 200", "enter Player trigger_ToTrack", "frames 2");
 		Assert.Equal(1, Laps());
 	}
 
@@ -36,7 +35,6 @@ public class RuleTests
 		score.add_timeBoostLap(19.9f);
 		score.compile_lap_score();
 		Assert.Equal(0f, score.get_score_track());
-		score.add_playerPewPew();
 		for (int i = 0; i < 5; i++) { score.add_playerPewPew(); score.add_playerBump(); }
 		score.add_timeBoostLap(20);
 		score.compile_lap_score();
@@ -67,6 +65,26 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void Shield_needs_energy_outlasts_a_boost_and_does_not_restart_while_up()
+	{
+		Play.Race("axis Shield 1", "frames 5");
+		Assert.Equal(EffectState.NORMAL, Play.Get<EffectState>("Player", "EffectComponent.estate"));
+		Play.Run("enter Player energy_pickup", "frames 60", "axis Shield 0", "frames 35");
+		Assert.Equal(EffectState.NORMAL, Play.Get<EffectState>("Player", "EffectComponent.estate"));
+		string output = Play.Run("send Player setEnergy_full", "axis Shield 1", "frames 1", "axis Shield 0", "axis Fire2 1", "frames 30");
+		Assert.Equal(EffectState.SHIELD, Play.Get<EffectState>("Player", "EffectComponent.estate"));
+		Assert.DoesNotContain("clip_boostStart", output);
+	}
+
+	[Fact]
+	public void Hidden_pickups_give_nothing()
+	{
+		Play.Race("enter Player point_pickup", "enter Player point_pickup", "enter Player energy_pickup", "send Player setEnergy_none", "enter Player energy_pickup");
+		Assert.Equal(300f, Play.Get<float>("Player", "ScoreManager.lap_score"));
+		Assert.Equal(0f, Play.Get<float>("Player", "Move_Ship_Hover_Component.energy_amount"));
+	}
+
+	[Fact]
 	public void Overheated_guns_stop_until_they_cool()
 	{
 		string output = Play.Race("axis Fire1 1", "frames 120");
@@ -83,16 +101,51 @@ public class RuleTests
 	public void Bump_side_comes_from_the_contact_normal()
 	{
 		Play.Race();
-		string[] normals = { "0 0 -1", "0.6 0 0.8", "-0.6 0 -0.8" };
-		erocking[] rocks = { erocking.FRONTBACK, erocking.BACKFRONT, erocking.FRONTBACK };
+		string[] normals = { "0 0 -1", "0.6 0 0.8", "-0.8 0 -0.6", "0.8 0 0.6" };
+		erocking[] rocks = { erocking.FRONTBACK, erocking.BACKFRONT, erocking.RIGHTLEFT, erocking.LEFTRIGHT };
+		int[] pushedAside = { 0, 0, -1, 1 };
 		for (int i = 0; i < normals.Length; i++)
 		{
+			float x = Play.Get<Vector3>("Player", "Transform.position").x;
 			Play.Run("collide Player obstruction_stopper " + normals[i]);
 			Assert.Equal(rocks[i], Play.Get<erocking>("Player", "Ship_Bump.rockState"));
+			Assert.Equal(pushedAside[i], System.Math.Sign(Play.Get<Vector3>("Player", "Transform.position").x - x));
 		}
 		Assert.Equal(evelocity_direction.REVERSE, Play.Get<evelocity_direction>("Player", "Move_Ship_Hover_Component.velocityDirection"));
 		Play.Run("frames 40");
 		Assert.Equal(evelocity_direction.FORWARD, Play.Get<evelocity_direction>("Player", "Move_Ship_Hover_Component.velocityDirection"));
+	}
+
+	[Fact]
+	public void Finish_portrait_is_the_selected_racers()
+	{
+		ShipSelectButton.shipSelected = RacerCategory.BADGER;
+		Play.Run("scene race", "frames 200");
+		for (int lap = 0; lap < 3; lap++) Play.Run("enter Player trigger_lapPair_A", "enter Player trigger_lapPair_B", "frames 60");
+		Assert.Contains("texture badgerHappy_0", Play.Run("show"));
+	}
+
+	[Fact]
+	public void Ai_counts_waypoints_in_order_loops_its_route_and_rides_each_override_from_its_start()
+	{
+		string output = Play.Run("scene race", "enter AI_racer waypoint_0", "enter AI_racer waypoint_2", "enter AI_racer waypoint_3");
+		Assert.DoesNotContain("Checkpoint 2", output);
+		Assert.DoesNotContain("finished", output);
+		Play.Run("frames 200", "enter AI_racer waypoint_3", "frames 1");
+		Assert.Equal(GameObject.Find("waypoint_0").transform.position, Play.Get<Vector3>("AI_racer", "NavMeshAgent.destination"));
+		Play.Run("enter AI_racer override_0", "frames 30", "enter AI_racer override_4", "enter AI_racer override_0", "frames 1");
+		Assert.Equal(GameObject.Find("override_0").transform.position, Play.Get<Vector3>("AI_racer", "Transform.position"));
+	}
+
+	[Fact]
+	public void Rail_ship_holds_at_the_rails_end()
+	{
+		string output = Play.Run("scene rails", "axis Accelerate 1", "frames 600");
+		Vector3 end = Play.Get<Vector3>("Player", "Transform.position");
+		Assert.Equal(2, Play.Get<int>("Player", "Track_Rail.cur_segment"));
+		output += Play.Run("frames 10");
+		Assert.Equal(end, Play.Get<Vector3>("Player", "Transform.position"));
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]

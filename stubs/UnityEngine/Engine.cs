@@ -132,6 +132,8 @@ namespace UnityEngine
 		// the host reports that two objects touched: kind is enter, stay or collide
 		public static void Touch(string kind, GameObject a, GameObject b, Vector3 normal)
 		{
+			// a collider that is off touches nothing
+			if ((a.collider && !a.collider.enabled) || (b.collider && !b.collider.enabled)) return;
 			if (kind == "collide")
 			{
 				CallAll(a, "OnCollisionEnter", new Collision(b.collider, a.transform.position, normal));

@@ -82,7 +82,7 @@ public class LapManager : MonoBehaviour {
 			}
 		
 			Debug.Log("blah blah monkey blah blah");
-			((PortraitDrawer) gameObject.GetComponent(typeof(PortraitDrawer))).startPortrait(PortraitCategory.FINALHAPPY, RacerCategory.MONKEY, false);
+			((PortraitDrawer) gameObject.GetComponent(typeof(PortraitDrawer))).startPortrait(PortraitCategory.FINALHAPPY, RacerCategory.PLAYER, false);
 			
 			((StatDrawer) GetComponent(typeof(StatDrawer))).activate(string.Empty + ((ScoreManager) GetComponent(typeof(ScoreManager))).get_score_track(), laptimes, ((ScoreManager) GetComponent(typeof(ScoreManager))).getAchievements());
 			((PauseMenu) GetComponent(typeof(PauseMenu))).finish();

@@ -10,7 +10,8 @@ public class EffectComponent : MonoBehaviour {
 
 	public virtual void effect_do_boost() {
 		Move_Ship_Hover_Component hover = (Move_Ship_Hover_Component)GetComponent(typeof(Move_Ship_Hover_Component));
-		if (estate != EffectState.BOOST) {
+		// only a ship in the normal state starts a boost; a shield stays up until it ends
+		if (estate == EffectState.NORMAL) {
 			estate = EffectState.BOOST;
 			((SoundManager)GetComponent(typeof(SoundManager))).play_boostStart();
 		}
@@ -25,7 +26,9 @@ public class EffectComponent : MonoBehaviour {
 			estate = EffectState.NORMAL;
 			((SoundManager)GetComponent(typeof(SoundManager))).play_boostEnd();
 		}
-		hover.boostValue = Mathf.Max(0, hover.boostValue - hover.boostRate * Time.deltaTime);
+		// on a dry tank the boost ends at once
+		if (hover.energy_amount <= 0) hover.boostValue = 0;
+		else hover.boostValue = Mathf.Max(0, hover.boostValue - hover.boostRate * Time.deltaTime);
 		if (hover.boostValue == 0) hover.setBarMax_Normal();
 	}
 

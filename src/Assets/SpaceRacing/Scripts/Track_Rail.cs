@@ -128,7 +128,7 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 	
 	public  virtual  void Update_Current_Segment()
 	{
-		if ( !(this.curve_time < 1f) )
+		if ( !(this.curve_time < 1f) && (this.cur_segment + 1) < this.track_segments.length )
 		{
 			this.curve_time = 0;
 			this.cur_segment++;

@@ -31,15 +31,15 @@ public class ship_collision_component : UnityEngine.MonoBehaviour
 		ehitObstructionSource side = default(ehitObstructionSource);
 		if ( ship_mode == emove_mode.HOVER )
 		{
-			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0) ) side = ehitObstructionSource.FRONT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0) ) side = ehitObstructionSource.BACK;
+			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
 			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
 			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
 		}
 		else
 		{
-			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0) ) side = ehitObstructionSource.FRONT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0) ) side = ehitObstructionSource.BACK;
+			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
 			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
 			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
 		}
