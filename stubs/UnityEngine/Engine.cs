@@ -266,13 +266,7 @@ namespace UnityEngine
 		internal static void Advance() { deltaTime = fixedDeltaTime * timeScale; time += deltaTime; realtimeSinceStartup += fixedDeltaTime; }
 	}
 
-	public enum KeyCode
-	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow,
-		JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-		JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9
-	}
+	public enum KeyCode { J, K, M, N, P, JoystickButton0, JoystickButton1, JoystickButton7 }
 
 	// answers what the host holds: axes, keys, the mouse
 	public static class Input

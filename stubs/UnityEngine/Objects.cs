@@ -19,8 +19,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return ReferenceEquals(this, o); }
-		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -91,7 +89,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
+	public enum PrimitiveType { Plane }
 
 	public class Component : Object
 	{
@@ -100,13 +98,10 @@ namespace UnityEngine
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public Component[] GetComponents(Type t) { return gameObject.GetComponents(t); }
 		public Component[] GetComponentsInChildren(Type t) { return gameObject.GetComponentsInChildren(t); }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Animation animation { get { return gameObject.animation; } }
 	}
 
 	public class Behaviour : Component
@@ -218,12 +213,12 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints;
 	}
 
-	public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Depth = 3 }
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
 		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public CameraClearFlags clearFlags;
 		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
 		public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
 		public float pixelWidth { get { return Screen.width; } }
@@ -253,10 +248,10 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position); }
 	}
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopAll = 4 }
 	public class Animation : Behaviour
 	{
-		public bool Play(string animation, PlayMode mode) { Console.WriteLine("animation: " + gameObject.name + " plays " + animation); return true; }
+		public void Play(string animation, PlayMode mode) { Console.WriteLine("animation: " + gameObject.name + " plays " + animation); }
 	}
 
 	public class AudioClip : Object { }

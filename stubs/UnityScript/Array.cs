@@ -11,12 +11,11 @@ namespace UnityScript.Lang
 	{
 		List<object> items = new List<object>();
 
-		public Array() { }
 		public Array(params object[] values) { items.AddRange(values); }
 		public static implicit operator Array(object[] values) { return new Array(values); }
 
 		public int length { get { return items.Count; } }
-		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
+		public object this[int index] { get { return items[index]; } }
 		public int Push(object value) { items.Add(value); return items.Count; }
 		public int push(object value) { return Push(value); }
 		public void Add(object value) { items.Add(value); }
