@@ -20,7 +20,7 @@ public class Manual_Override : MonoBehaviour {
 				if (!((NavMeshAgent)GetComponent(typeof (NavMeshAgent))).enabled)
 				{
 						// Update position
-						transform.position = (Vector3)Get_TrackBeadPosition();
+						transform.position = (Vector3)(Get_TrackBeadPosition() ?? transform.position);
 						
 						// Move curve time
 						Move_curve_time(Speed);
@@ -154,7 +154,7 @@ public class Manual_Override : MonoBehaviour {
 						seg_bezier = (BezierCurve)GetComponent (typeof(BezierCurve));
 				    seg_bezier.Bezier(segment.a, segment.b, segment.c);
 				}
-				else print("Could not load Bezier");
+				else { print("Could not load Bezier"); return null; }
 		    // Clamp because don't want more than 1.0
 		    if(curve_time >= 1) curve_time = 1;
 
@@ -251,7 +251,7 @@ public class Manual_Override : MonoBehaviour {
 		  foreach (ArrayList a in track_point_groups) {
 		  		var prevTPosg1 = (Vector3)a[0];
 				    foreach (Vector3 message in a) {
-				        if(message.x != prevTPosg1.x && message.y != prevTPosg1.y && message.z != prevTPosg1.z)
+				        if(message.x != prevTPosg1.x || message.y != prevTPosg1.y || message.z != prevTPosg1.z)
 				        {
 					        Debug.DrawLine(prevTPosg1,message, Color.green);
 					        prevTPosg1 = message;
@@ -272,7 +272,7 @@ public class Manual_Override : MonoBehaviour {
 								prevTPos = new Vector3(0,0,0);
 								Gizmos.color = Color.red;
 				    		foreach (Vector3 message in a) {
-				        		if(message.x != prevTPos.x && message.y != prevTPos.y && message.z != prevTPos.z)
+				        		if(message.x != prevTPos.x || message.y != prevTPos.y || message.z != prevTPos.z)
 				        		{
 					        			Gizmos.DrawSphere(message, 3);
 					        			prevTPos = message;

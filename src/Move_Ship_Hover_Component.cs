@@ -351,7 +351,7 @@ public class Move_Ship_Hover_Component : MonoBehaviour {
 		float thrust_turning = Input.GetAxis("Horizontal") * 0.5f;
 
 		float thrust = thrust_strafe;
-		if (thrust_strafe == 0) { thrust = Mathf.Clamp(Mathf.Max(thrust_strafe, thrust_turning), -1, 1); }
+		if (thrust_strafe == 0) { thrust = Mathf.Clamp(thrust_turning, -1, 1); }
 
 		movement = (transform.right * strafespeed) * thrust;
 		transform.Translate (movement, Space.World);

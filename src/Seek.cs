@@ -23,7 +23,7 @@ public class Seek : MonoBehaviour {
 	public virtual void Update () {
 		bool on = true;
 		if (timeToStart > 3 ) timeToStart -= Time.deltaTime;
-		else if (timeToStart > 0)
+		else if (timeToStart > 0 || target == null)
 		{
 			print("Go!");
 			target = targets[0];

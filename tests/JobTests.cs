@@ -19,11 +19,16 @@ public class JobTests
 		Assert.False(Play.Get<bool>("Player", "Move_Ship_Hover_Component.lockControls"));
 		Assert.Contains("label \"Lap: 1 / 3\"", later);
 		Assert.Contains("label \"Lap time:", later);
+		// the lap timer starts once, when the controls unlock
+		string lapTime = Regex.Match(Play.Run("frames 100", "show"), "Lap time: ([0-9.]+)").Groups[1].Value;
+		Assert.True(float.Parse(lapTime, System.Globalization.CultureInfo.InvariantCulture) > 1.5f);
 	}
 
 	[Fact]
 	public void Hover_ship_accelerates_turns_strafes_and_hovers_over_the_track()
 	{
+		Play.Race("axis Horizontal -1", "frames 20", "axis Horizontal 0");
+		Assert.True(Play.Get<Vector3>("Player", "Transform.position").x < -1);
 		Play.Race("axis Accelerate 1", "frames 60");
 		Assert.Equal(2f, Play.Get<float>("Player", "Move_Ship_Hover_Component.velocity"));
 		Vector3 before = Play.Get<Vector3>("Player", "Transform.position");
@@ -260,6 +265,11 @@ public class JobTests
 		for (int lap = 0; lap < 3; lap++)
 			for (int i = 0; i < 4; i++) output = Play.Run("enter AI_racer waypoint_" + i);
 		Assert.Contains("Ship finished", output);
+		// with no wait set, it sets off at once
+		Play.Run("scene race");
+		GameObject.Find("AI_racer").GetComponent<Seek>().timeToStart = 0;
+		Assert.DoesNotContain("Exception", Play.Run("frames 2"));
+		Assert.Equal(GameObject.Find("waypoint_0").transform.position, Play.Get<Vector3>("AI_racer", "NavMeshAgent.destination"));
 	}
 
 	[Fact]

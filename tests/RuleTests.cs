@@ -9,9 +9,11 @@ public class RuleTests
 	static int Laps() { return Play.Get<int>("Player", "LapManager.laps.length"); }
 
 	[Fact]
-	public void Lap_ends_on_pair_A_then_B_but_not_B_then_A()
+	public void Lap_ends_on_pair_A_then_B_but_not_B_then_A_nor_A_twice()
 	{
 		Play.Race("enter Player trigger_lapPair_B", "enter Player trigger_lapPair_A", "frames 2");
+		Assert.Equal(0, Laps());
+		Play.Race("enter Player trigger_lapPair_A", "frames 2", "enter Player trigger_lapPair_A", "frames 2");
 		Assert.Equal(0, Laps());
 		Play.Race("enter Player trigger_lapPair_A", "enter Player trigger_lapPair_B", "frames 2");
 		Assert.Equal(1, Laps());

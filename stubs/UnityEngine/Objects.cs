@@ -159,9 +159,9 @@ namespace UnityEngine
 		public void Translate(Vector3 v, Space relativeTo) { position = position + (relativeTo == Space.World ? v : rotation * v); }
 		public void Rotate(Vector3 euler) { rotation = rotation * Quaternion.Euler(euler); }
 
-		// Unity 4's old overloads: radians about a world axis
+		// Unity 4's old overloads: radians about a world axis, or about a local one
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
-		public void RotateAroundLocal(Vector3 axis, float angle) { RotateAround(axis, angle); }
+		public void RotateAroundLocal(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis); }
 		// degrees about an axis through a point
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{

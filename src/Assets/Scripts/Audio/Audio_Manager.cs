@@ -61,7 +61,7 @@ public class SoundManager : MonoBehaviour {
 	//Booming
 	public virtual void play_booming()
 	{if(muteAll==true) return;
-		source_gunLeft.PlayOneShot (clip_boom);
+		source_booming.PlayOneShot (clip_boom);
 	}
 	//Shot_Left
 	public virtual void play_shotLeft()

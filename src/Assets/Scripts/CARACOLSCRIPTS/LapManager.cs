@@ -127,7 +127,7 @@ public class LapManager : MonoBehaviour {
 	{
 		Debug.Log ("doLapPair_A");
 		didLapPair_A = true;
-		if (!didLapPair_B)
+		if (!didLapPair_B && lapPairCounter == 0)
 		{
 			lapPairCounter ++;
 		}
@@ -170,6 +170,7 @@ public class LapManager : MonoBehaviour {
 	{
 		string message = null;
 		totalTrackTime = 0;
+		foreach (Lap eachLap in laps) totalTrackTime += eachLap.laptime;
 
 		int length = laps.length;
 		var lap = laps[length - 1] as Lap;

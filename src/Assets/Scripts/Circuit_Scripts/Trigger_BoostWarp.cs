@@ -20,7 +20,10 @@ public class Trigger_BoostWarp : MonoBehaviour {
 			((Move_Ship_Hover_Component)this.GetComponent (typeof(Move_Ship_Hover_Component))).doSimulateKey_U=true;
 				}
 
-				else ((Move_Ship_Hover_Component)this.GetComponent (typeof(Move_Ship_Hover_Component))).doSimulateKey_U=false;
+				else {
+					((Move_Ship_Hover_Component)this.GetComponent (typeof(Move_Ship_Hover_Component))).doSimulateKey_U=false;
+					colliding_player = false;
+				}
 		}
 
 	public virtual void handle_triggerEvent(Collider other, ShipControls ship){

@@ -67,7 +67,7 @@ public class Countdown : MonoBehaviour {
 			}
 			
 			if(holoFlickerTimer < 0){holoFlickerTimer = 0;
-			if(frame >= countdownTexture.Length-1){
+			if(frame == countdownTexture.Length-1){
 			(GetComponent(typeof(Move_Ship_Hover_Component)) as Move_Ship_Hover_Component).doLockControls(false);
 			(GetComponent(typeof(LapManager)) as LapManager).StartLap();
 			}

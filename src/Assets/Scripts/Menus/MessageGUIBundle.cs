@@ -11,7 +11,7 @@ public class MessageGUIBundle{
 	public MessageGUIBundle(string amessage,float adisplayTime,float amessageLength,GUIStyle amessageStyle,Rect adisplayRect){
 		
 		message = amessage;
-		displayTime = amessageLength;
+		displayTime = adisplayTime;
 		messageLength = amessageLength;
 		messageStyle = new GUIStyle(amessageStyle);
 		displayRect = adisplayRect;

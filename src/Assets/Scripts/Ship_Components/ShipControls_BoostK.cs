@@ -163,7 +163,7 @@ public class ShipControls : MonoBehaviour {
 	public virtual void add_energy_amount(int val){
 		if (move_mode == emove_mode.HOVER)
 						hoverComponent.energy_amount+=val;
-		flyComponent.energy_amount+=val;
+		else flyComponent.energy_amount+=val;
 	}
 
 	public virtual void kill_gui_bg(){

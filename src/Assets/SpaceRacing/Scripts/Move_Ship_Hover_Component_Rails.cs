@@ -71,7 +71,7 @@ public class Move_Ship_Hover_Component_Rails : UnityEngine.MonoBehaviour
 	
 	public  virtual  void turn()
 	{
-		((UnityEngine.Component)(this)).transform.RotateAroundLocal(((UnityEngine.Component)(this)).transform.up, UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Horizontal"),-1,1) * this.turnSpeed * UnityEngine.Time.deltaTime);
+		((UnityEngine.Component)(this)).transform.RotateAroundLocal(UnityEngine.Vector3.up, UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Horizontal"),-1,1) * this.turnSpeed * UnityEngine.Time.deltaTime);
 	}
 	
 	public  virtual  void follow_bead()

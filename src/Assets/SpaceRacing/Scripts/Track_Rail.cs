@@ -17,7 +17,7 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 		System.IO.StreamReader theReader = new System.IO.StreamReader(fullPath);
 		string textstream = theReader.ReadToEnd();
 		theReader.Close();
-		string[] lines = textstream.Split("\n"[0]);
+		string[] lines = textstream.Split(new char[] {"\n"[0]}, System.StringSplitOptions.RemoveEmptyEntries);
 		this.track_points = new UnityScript.Lang.Array();
 		foreach( string l in lines )
 		{
@@ -38,7 +38,7 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 tempPoint = new UnityEngine.Vector3(0, 0, 0);
 		foreach( UnityEngine.Vector3 p in this.track_points )
 		{
-			if ( !(p.x == tempPoint.x) && (!(p.y == tempPoint.y) && !(p.z == tempPoint.z)) )
+			if ( !(p.x == tempPoint.x) || (!(p.y == tempPoint.y) || !(p.z == tempPoint.z)) )
 			{
 				UnityEngine.Debug.DrawLine(tempPoint, p, UnityEngine.Color.green);
 				tempPoint = p;
@@ -155,7 +155,7 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 			UnityEngine.Gizmos.color = UnityEngine.Color.red;
 			foreach( UnityEngine.Vector3 p in this.track_points )
 			{
-				if ( !(p.x == tmpPoint.x) && (!(p.y == tmpPoint.y) && !(p.z == tmpPoint.z)) )
+				if ( !(p.x == tmpPoint.x) || (!(p.y == tmpPoint.y) || !(p.z == tmpPoint.z)) )
 				{
 					UnityEngine.Gizmos.DrawSphere(p, 300);
 					tmpPoint = p;

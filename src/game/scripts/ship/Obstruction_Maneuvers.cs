@@ -21,7 +21,7 @@ public class Move_Ship_Fly_Component : MonoBehaviour
 
 	float ui_acceleration_bottom = 0.05f;
 	float ui_acceleration_top = 0.02f;
-	float ui_friction = -0.8f;
+	float ui_friction = 0.8f;
 
 	public float boostScale = 2;
 	public float ui_boostScale = 2;
@@ -39,7 +39,7 @@ public class Move_Ship_Fly_Component : MonoBehaviour
 
 	public void do_start_fly() {
 		Debug.Log ("Start Fly...");
-		transform.LookAt (defined_forward, Vector3.up);
+		transform.LookAt (transform.position + defined_forward, Vector3.up);
 
 		velocity = 0;
 		isBoosting = false;
