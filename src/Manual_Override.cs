@@ -195,7 +195,7 @@ public class Manual_Override : MonoBehaviour {
 		        Track_Segment segment = (Track_Segment)track_segments[cur_segment];
 		        seg_bezier.Bezier(segment.a, segment.b, segment.c);
 		    
-		        var segLen = seg_bezier.atT(0);
+		        var thisInterpPos = seg_bezier.atT(0);
 		        
 		        
 		        // Set the next segment to be bezier
@@ -203,10 +203,10 @@ public class Manual_Override : MonoBehaviour {
 		        Track_Segment nextSegment = (Track_Segment)track_segments[cur_segment+1];
 		        seg_bezier.Bezier(nextSegment.a, nextSegment.b, nextSegment.c);
 		
-		        var segLen2 = seg_bezier.atT(0);
+		        var nextInterpPos = seg_bezier.atT(0);
 		        
 		        // Distance between the two
-		        distToNextSegment = Vector3.Distance(segLen, segLen2);
+		        distToNextSegment = Vector3.Distance(thisInterpPos, nextInterpPos);
 		  	 } else print ("Could not load Bezier");
 		}
 
@@ -217,8 +217,8 @@ public class Manual_Override : MonoBehaviour {
 		  
 		    foreach (ArrayList a in track_point_groups) {
 
-				    foreach (object message in a) {
-				        Debug.Log(message);
+				    foreach (object pt in a) {
+				        Debug.Log(pt);
 				    }
 				}
 		}
@@ -227,10 +227,10 @@ public class Manual_Override : MonoBehaviour {
 		    var i = 0;
 		    foreach (ArrayList a in track_segment_groups) {
 
-				    foreach (Track_Segment message in a) {
-				        Debug.Log("seg a" + i + ": " + message.a);
-				    		Debug.Log("seg b" + i + ": " + message.b);
-								Debug.Log("seg c" + i + ": " + message.c);
+				    foreach (Track_Segment seg in a) {
+				        Debug.Log("seg a" + i + ": " + seg.a);
+				    		Debug.Log("seg b" + i + ": " + seg.b);
+								Debug.Log("seg c" + i + ": " + seg.c);
 								++i;
 				    }
 				}
@@ -240,9 +240,9 @@ public class Manual_Override : MonoBehaviour {
 		public virtual void ddbg_Draw_TrackSegments () {
 		    Gizmos.color = Color.cyan;
 		    foreach (ArrayList a in track_segment_groups) {
-				    foreach (Track_Segment message in a) {
-				        Gizmos.DrawCube(message.a, new Vector3(3,3,3));
-				    		Gizmos.DrawCube(message.c, new Vector3(3,3,3));
+				    foreach (Track_Segment seg in a) {
+				        Gizmos.DrawCube(seg.a, new Vector3(3,3,3));
+				    		Gizmos.DrawCube(seg.c, new Vector3(3,3,3));
 				    }
 				}		
 		}
@@ -250,11 +250,11 @@ public class Manual_Override : MonoBehaviour {
 		public virtual void Draw_Rails() {
 		  foreach (ArrayList a in track_point_groups) {
 		  		var prevTPosg1 = (Vector3)a[0];
-				    foreach (Vector3 message in a) {
-				        if(message.x != prevTPosg1.x || message.y != prevTPosg1.y || message.z != prevTPosg1.z)
+				    foreach (Vector3 p in a) {
+				        if(p.x != prevTPosg1.x || p.y != prevTPosg1.y || p.z != prevTPosg1.z)
 				        {
-					        Debug.DrawLine(prevTPosg1,message, Color.green);
-					        prevTPosg1 = message;
+					        Debug.DrawLine(prevTPosg1,p, Color.green);
+					        prevTPosg1 = p;
 					      }
 				    }
 				}
@@ -271,11 +271,11 @@ public class Manual_Override : MonoBehaviour {
 						foreach (ArrayList a in track_point_groups) {
 								prevTPos = new Vector3(0,0,0);
 								Gizmos.color = Color.red;
-				    		foreach (Vector3 message in a) {
-				        		if(message.x != prevTPos.x || message.y != prevTPos.y || message.z != prevTPos.z)
+				    		foreach (Vector3 p in a) {
+				        		if(p.x != prevTPos.x || p.y != prevTPos.y || p.z != prevTPos.z)
 				        		{
-					        			Gizmos.DrawSphere(message, 3);
-					        			prevTPos = message;
+					        			Gizmos.DrawSphere(p, 3);
+					        			prevTPos = p;
 					      		}	
 				    		}
 						}

@@ -88,7 +88,7 @@ public class Trigger_Pickup_Energy : MonoBehaviour
 			   tm.gotEnergy_S10 = true;
 			}
 			//sound effects also managed in the ship component... 
-			((((other.gameObject.GetComponent(typeof(ShipControls))) as ShipControls)) as ShipControls).playSound_Pickup();
+			(other.gameObject.GetComponent(typeof(ShipControls)) as ShipControls).playSound_Pickup();
             
 			//disable this EffectEmmiter which controls the particle effect...
 			emitter.renderer.enabled = false;
@@ -107,8 +107,7 @@ public class Trigger_Pickup_Energy : MonoBehaviour
 		float dif = 0f;
 		for (int i = 0; i < aRespawns.length; i++)
 		{
-			object arg = (Time.realtimeSinceStartup) - global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "timestamp_used"))));
-			dif = global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(arg);
+			dif = (Time.realtimeSinceStartup) - global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "timestamp_used"))));
 			if (dif > timeRespawn)
 			{
 				global::Boo.Lang.Runtime.RuntimeServices.SetProperty((((((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "obj"))), "renderer")))))), "enabled", true);
@@ -171,7 +170,7 @@ public class Trigger_Pickup_Point : MonoBehaviour
 			   tm.caughtStrafePoints = tm.caughtStrafePoints + 1;
 			}
 			//sound effects also managed in the ship component... 
-			((((other.gameObject.GetComponent(typeof(ShipControls))) as ShipControls)) as ShipControls).playSound_Pickup();
+			(other.gameObject.GetComponent(typeof(ShipControls)) as ShipControls).playSound_Pickup();
             
 			//disable this EffectEmmiter which controls the particle effect...
 			emitter.renderer.enabled = false;
@@ -190,8 +189,7 @@ public class Trigger_Pickup_Point : MonoBehaviour
 		float dif = 0f;
 		for (int i = 0; i < aRespawns.length; i++)
 		{
-			object arg = (Time.realtimeSinceStartup) - global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "timestamp_used"))));
-			dif = global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(arg);
+			dif = (Time.realtimeSinceStartup) - global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "timestamp_used"))));
 			if (dif > timeRespawn)
 			{
 				global::Boo.Lang.Runtime.RuntimeServices.SetProperty((((((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(((global::UnityScript.Lang.UnityRuntimeServices.GetProperty(aRespawns[i], "obj"))), "renderer")))))), "enabled", true);

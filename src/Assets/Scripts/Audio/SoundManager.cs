@@ -30,7 +30,7 @@ public class SoundManager : MonoBehaviour {
 		if (!source_engine.isPlaying || muteAll==true) return;
 		float r1 = ((ShipControls)this.GetComponent (typeof(ShipControls))).get_Velocity();
 
-			float cal = ((float)r1/(float)sound_engine_ClipSpeed);
+			float cal = (r1/sound_engine_ClipSpeed);
 			source_engine.pitch = Mathf.Clamp (cal, 0.1f, 4);
 	}
 

@@ -64,29 +64,29 @@ public class Move_Ship_Hover_Component_Rails : UnityEngine.MonoBehaviour
 	public  virtual  void do_start_hover(UnityEngine.Vector3 bead)
 	{
 		UnityEngine.Debug.Log("Start Hover...");
-		((UnityEngine.Component)(this)).transform.rotation = UnityEngine.Quaternion.Euler(this.starting_rotation);
+		this.transform.rotation = UnityEngine.Quaternion.Euler(this.starting_rotation);
 		this.velocity = 0;
 		update_trackBead(bead);
 	}
 	
 	public  virtual  void turn()
 	{
-		((UnityEngine.Component)(this)).transform.RotateAroundLocal(UnityEngine.Vector3.up, UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Horizontal"),-1,1) * this.turnSpeed * UnityEngine.Time.deltaTime);
+		this.transform.RotateAroundLocal(UnityEngine.Vector3.up, UnityEngine.Mathf.Clamp(UnityEngine.Input.GetAxis("Horizontal"),-1,1) * this.turnSpeed * UnityEngine.Time.deltaTime);
 	}
 	
 	public  virtual  void follow_bead()
 	{
-		((UnityEngine.Component)(this)).transform.position = this.railsBead;
-		this.transformPaddle.position = ((UnityEngine.Component)(this)).transform.position;
-		Track_Rail track_component = (Track_Rail)((UnityEngine.Component)(this)).GetComponent(typeof(Track_Rail));
+		this.transform.position = this.railsBead;
+		this.transformPaddle.position = this.transform.position;
+		Track_Rail track_component = (Track_Rail)this.GetComponent(typeof(Track_Rail));
 		track_component.Move_curve_time(this.velocity);
 	}
 	
 	public  virtual  void findDirection()
 	{
-		UnityEngine.Vector3 forward = ((UnityEngine.Component)(this)).transform.TransformDirection(UnityEngine.Vector3.forward);
-		UnityEngine.Vector3 down = ((UnityEngine.Component)(this)).transform.TransformDirection(UnityEngine.Vector3.down);
-		UnityEngine.Vector3 up = ((UnityEngine.Component)(this)).transform.TransformDirection(UnityEngine.Vector3.up);
+		UnityEngine.Vector3 forward = this.transform.TransformDirection(UnityEngine.Vector3.forward);
+		UnityEngine.Vector3 down = this.transform.TransformDirection(UnityEngine.Vector3.down);
+		UnityEngine.Vector3 up = this.transform.TransformDirection(UnityEngine.Vector3.up);
 		
 		down.Normalize();
 		up.Normalize();
@@ -95,25 +95,25 @@ public class Move_Ship_Hover_Component_Rails : UnityEngine.MonoBehaviour
 		
 		if ( forward != UnityEngine.Vector3.zero )
 		{
-			(this.railsBead - ((UnityEngine.Component)(this)).transform.position).Normalize();
-			((UnityEngine.Component)(this)).transform.position = this.railsBead;
-			this.transformPaddle.position = ((UnityEngine.Component)(this)).transform.position;
+			(this.railsBead - this.transform.position).Normalize();
+			this.transform.position = this.railsBead;
+			this.transformPaddle.position = this.transform.position;
 		}
 	}
 	
 	public  virtual  void translate()
 	{
 		movement = UnityEngine.Vector3.up * UnityEngine.Input.GetAxis("Vertical") * UnityEngine.Time.deltaTime * this.strafespeed;
-		this.hover_dist_tmp = UnityEngine.Vector3.Distance(this.railsBead, ((UnityEngine.Component)(this)).transform.position + movement);
+		this.hover_dist_tmp = UnityEngine.Vector3.Distance(this.railsBead, this.transform.position + movement);
 		if ( !(this.hover_dist_tmp < this.min_hover_dist) && !(this.hover_dist_tmp > this.max_hover_dist) )
 		{
 			this.hover_dist = this.hover_dist_tmp;
-			((UnityEngine.Component)(this)).transform.Translate(movement, UnityEngine.Space.World);
+			this.transform.Translate(movement, UnityEngine.Space.World);
 		}
 		
-		movement = ((UnityEngine.Component)(this)).transform.forward * -1f * this.velocity;
-		((UnityEngine.Component)(this)).transform.Translate(movement, UnityEngine.Space.World);
-		UnityEngine.Debug.DrawRay(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(this)).transform.forward, UnityEngine.Color.white);
+		movement = this.transform.forward * -1f * this.velocity;
+		this.transform.Translate(movement, UnityEngine.Space.World);
+		UnityEngine.Debug.DrawRay(this.transform.position, this.transform.forward, UnityEngine.Color.white);
 	}
 	
 	public  virtual  void velocity_kinematics()

@@ -25,7 +25,7 @@ public class ShipControls_rails : UnityEngine.MonoBehaviour
 		do_init_components();
 		load_railPoints();
 		assign_move_mode_hover();
-		((UnityEngine.Component)((UnityEngine.Component)(this)).transform).rigidbody.useGravity = false;
+		this.transform.rigidbody.useGravity = false;
 	}
 	
 	public  virtual  void do_init_components()
@@ -37,12 +37,12 @@ public class ShipControls_rails : UnityEngine.MonoBehaviour
 		check_component(string.Empty + typeof(Camera_Manager));
 		check_component(string.Empty + typeof(Track_Rail));
 		
-		flyComponent = (Move_Ship_Fly_Component)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Move_Ship_Fly_Component));
-		hoverComponent = (Move_Ship_Hover_Component_Rails)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Move_Ship_Hover_Component_Rails));
-		toPortalTriggerComponent = (Trigger_ToPortal_Component)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Trigger_ToPortal_Component));
-		toTrackTriggerComponent = (Trigger_ToTrack_Component)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Trigger_ToTrack_Component));
-		railComponent = (Track_Rail)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Track_Rail));
-		cameraManComponent = (Camera_Manager)((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(Camera_Manager));
+		flyComponent = (Move_Ship_Fly_Component)this.gameObject.GetComponent(typeof(Move_Ship_Fly_Component));
+		hoverComponent = (Move_Ship_Hover_Component_Rails)this.gameObject.GetComponent(typeof(Move_Ship_Hover_Component_Rails));
+		toPortalTriggerComponent = (Trigger_ToPortal_Component)this.gameObject.GetComponent(typeof(Trigger_ToPortal_Component));
+		toTrackTriggerComponent = (Trigger_ToTrack_Component)this.gameObject.GetComponent(typeof(Trigger_ToTrack_Component));
+		railComponent = (Track_Rail)this.gameObject.GetComponent(typeof(Track_Rail));
+		cameraManComponent = (Camera_Manager)this.gameObject.GetComponent(typeof(Camera_Manager));
 	}
 	
 	public  virtual  void load_railPoints()
@@ -53,7 +53,7 @@ public class ShipControls_rails : UnityEngine.MonoBehaviour
 	
 	public  virtual  void check_component( string component )
 	{
-		UnityEngine.Component unityComponent = ((UnityEngine.Component)(this)).GetComponent(component);
+		UnityEngine.Component unityComponent = this.GetComponent(component);
 		if ( !unityComponent ) UnityEngine.Debug.LogError("There is no component: " + component);
 	}
 	

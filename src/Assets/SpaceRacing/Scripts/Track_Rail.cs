@@ -96,7 +96,7 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			if ( ((BezierCurve)((UnityEngine.Component)(this.seg_bezier)).GetComponent(typeof(BezierCurve)) as BezierCurve) ) ((BezierCurve)((UnityEngine.Component)(this.seg_bezier)).GetComponent(typeof(BezierCurve)) as BezierCurve).Bezier(((Track_Segment)this.track_segments[this.cur_segment]).a, ((Track_Segment)this.track_segments[this.cur_segment]).b, ((Track_Segment)this.track_segments[this.cur_segment]).c);
+			if ( (BezierCurve)this.seg_bezier.GetComponent(typeof(BezierCurve)) ) ((BezierCurve)this.seg_bezier.GetComponent(typeof(BezierCurve))).Bezier(((Track_Segment)this.track_segments[this.cur_segment]).a, ((Track_Segment)this.track_segments[this.cur_segment]).b, ((Track_Segment)this.track_segments[this.cur_segment]).c);
 			if ( !(this.curve_time < 1f) )
 			{
 				this.curve_time = 1f;
@@ -109,12 +109,12 @@ public class Track_Rail : UnityEngine.MonoBehaviour
 	public  virtual  void Get_DistToNextSegment()
 	{
 		if ( (this.cur_segment + 1) >= this.track_segments.length ) return ;
-		if ( ((BezierCurve)(((UnityEngine.Component)(this)).GetComponent(typeof(BezierCurve))) as BezierCurve) )
+		if ( (BezierCurve)this.GetComponent(typeof(BezierCurve)) )
 		{
-			this.seg_bezier = (((UnityEngine.Component)(this)).GetComponent(typeof(BezierCurve)) as BezierCurve);
+			this.seg_bezier = (this.GetComponent(typeof(BezierCurve)) as BezierCurve);
 			this.seg_bezier.Bezier(((Track_Segment)this.track_segments[this.cur_segment]).a, ((Track_Segment)this.track_segments[this.cur_segment]).b, ((Track_Segment)this.track_segments[this.cur_segment]).c);
 			UnityEngine.Vector3 thisInterpPos = this.seg_bezier.atT(0);
-			this.seg_bezier = (((UnityEngine.Component)(this)).GetComponent(typeof(BezierCurve)) as BezierCurve);
+			this.seg_bezier = (this.GetComponent(typeof(BezierCurve)) as BezierCurve);
 			this.seg_bezier.Bezier(((Track_Segment)this.track_segments[this.cur_segment + 1]).a, ((Track_Segment)this.track_segments[this.cur_segment + 1]).b, ((Track_Segment)this.track_segments[this.cur_segment + 1]).c);
 			UnityEngine.Vector3 nextInterpPos = this.seg_bezier.atT(0);
 			this.distToNextSegment = UnityEngine.Vector3.Distance(thisInterpPos, nextInterpPos);

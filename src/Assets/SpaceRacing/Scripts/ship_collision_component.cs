@@ -12,7 +12,7 @@ public class ship_collision_component : UnityEngine.MonoBehaviour
 	
 	public virtual void do_init_components()
 	{
-		shipControlsComponent = (ShipControls)(((UnityEngine.Component)(this)).gameObject.GetComponent(typeof(ShipControls)));
+		shipControlsComponent = (ShipControls)(this.gameObject.GetComponent(typeof(ShipControls)));
 	}
 	
 	public virtual void setMode_Hover()
@@ -31,31 +31,31 @@ public class ship_collision_component : UnityEngine.MonoBehaviour
 		ehitObstructionSource side = default(ehitObstructionSource);
 		if ( ship_mode == emove_mode.HOVER )
 		{
-			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
+			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)this.GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)this.GetComponent(typeof(Move_Ship_Hover_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Hover_Component)this.GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Hover_Component)this.GetComponent(typeof(Move_Ship_Hover_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
 		}
 		else
 		{
-			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
-			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
+			if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)this.GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.FRONT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)this.GetComponent(typeof(Move_Ship_Fly_Component))).transform.forward) < 0.7071f) ) side = ehitObstructionSource.BACK;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, ((Move_Ship_Fly_Component)this.GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.RIGHT;
+			else if ( !(UnityEngine.Vector3.Dot(-normal, -((Move_Ship_Fly_Component)this.GetComponent(typeof(Move_Ship_Fly_Component))).transform.right) < 0) ) side = ehitObstructionSource.LEFT;
 		}
 		
-		if ( ship_mode == emove_mode.HOVER ) ((Move_Ship_Hover_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Hover_Component))).setHitCoolDown(side);
-		else ((Move_Ship_Fly_Component)((UnityEngine.Component)(this)).GetComponent(typeof(Move_Ship_Fly_Component))).setHitCoolDown(side);
+		if ( ship_mode == emove_mode.HOVER ) ((Move_Ship_Hover_Component)this.GetComponent(typeof(Move_Ship_Hover_Component))).setHitCoolDown(side);
+		else ((Move_Ship_Fly_Component)this.GetComponent(typeof(Move_Ship_Fly_Component))).setHitCoolDown(side);
 	}
 	
 	public  virtual  void handle_CollisionEvent(UnityEngine.Collision collision)
 	{
-		if ( ((UnityEngine.Component)(collision.collider)).gameObject.tag == "Player" ) return ;
-		if ( ((UnityEngine.Component)(collision.collider)).gameObject.tag == "obstruction_stopper" )
+		if ( collision.collider.gameObject.tag == "Player" ) return ;
+		if ( collision.collider.gameObject.tag == "obstruction_stopper" )
 		{
-			((ScoreManager)((UnityEngine.Component)(player)).GetComponent(typeof(ScoreManager)) as ScoreManager).add_playerBump();
+			((ScoreManager)player.GetComponent(typeof(ScoreManager))).add_playerBump();
 			stop_rock_leftright(collision);
-			((PortraitDrawer)((UnityEngine.Component)(player)).GetComponent(typeof(PortraitDrawer)) as PortraitDrawer).startPortrait(PortraitCategory.ANGRY, RacerCategory.PLAYER, false);
+			((PortraitDrawer)player.GetComponent(typeof(PortraitDrawer))).startPortrait(PortraitCategory.ANGRY, RacerCategory.PLAYER, false);
 		}
 	}
 }
